@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Data.Linq;
 using System.Transactions;
@@ -37,7 +38,7 @@ class Program
                 Price = (decimal)40.45
             };
        
-        MyDataBase bookShop = new MyDataBase("Server=(localdb)\\v11.0;Integrated Security=true;AttachDbFileName=d:\\zzz.mdf;");
+        MyDataBase bookShop = new MyDataBase(ConfigurationManager.ConnectionStrings["BookShop"].ConnectionString);
 
         // найдем все строки в таблице Books, у которых Name равно "География"
         IQueryable<MyTable> tableUpdate = bookShop.Books
