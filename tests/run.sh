@@ -1,13 +1,13 @@
 #!/usr/bin/env bash
 # Runs the built Program.exe under mono on a fresh books.sdf; checks what it prints and what the table then holds.
 cd "$(dirname "$0")/.." || exit 2
-exe=$PWD/src/0010/bin/Debug/net48/Program.exe
+exe=$PWD/src/Program/bin/Debug/net48/Program.exe
 passed=0; failed=0
 
 # run SQL: a new books.sdf from Book.sql and SQL, the program run on it; sets out and rows
 run() {
     dir=$(mktemp -d)
-    { cat src/0010/Book.sql; echo "$1"; } | sqlite3 "$dir/books.sdf"
+    { cat src/Program/Book.sql; echo "$1"; } | sqlite3 "$dir/books.sdf"
     out=$(cd "$dir" && LANG=C.UTF-8 mono "$exe" < /dev/null 2>&1)
     rows=$(sqlite3 "$dir/books.sdf" 'SELECT * FROM Book ORDER BY IDBook' | tr '\n' ' ')
     rm -rf "$dir"
